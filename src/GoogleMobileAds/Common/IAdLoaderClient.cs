@@ -1,0 +1,17 @@
+using System;
+
+using GoogleMobileAds.Api;
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// LoadAd returns nothing, so success and failure reach callers only through these two events.
+    /// </summary>
+    public interface IAdLoaderClient
+    {
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        event EventHandler<CustomNativeEventArgs> OnCustomNativeTemplateAdLoaded;
+
+        void LoadAd(AdRequest request);
+    }
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+using GoogleMobileAds.Api;
+namespace GoogleMobileAds.Common
+{
+    public interface ICustomNativeTemplateClient
+    {
+        string GetTemplateId();
+
+        /// <summary>
+        /// Assets are looked up by key. GetAvailableAssetNames lists the keys this ad carries.
+        /// </summary>
+        byte[] GetImageByteArray(string key);
+
+        List<string> GetAvailableAssetNames();
+
+        string GetText(string key);
+
+        void PerformClick(string assetName);
+
+        void RecordImpression();
+    }
+}

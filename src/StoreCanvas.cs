@@ -9,7 +9,7 @@ public class StoreCanvas : MonoBehaviour
     public Fading fading;
     float timer;
 
-    private void Stars()
+    private void Start()
     {
         fading = GetComponent<Fading>();
     }

@@ -138,7 +138,7 @@ public class LevelScene
         return scene;
     }
 
-    static PlayerController Piece(string color, float x, Transform monster, GameObject prefab)
+    public static PlayerController Piece(string color, float x, Transform monster, GameObject prefab)
     {
         Make("Stand", x, 0, null, "Stand").AddComponent<BoxCollider2D>().isTrigger = true;
         GameObject piece = Make(color + "Piece", x, 0, null, "Player");
@@ -151,6 +151,9 @@ public class LevelScene
         PlayerController controller = piece.AddComponent<PlayerController>();
         controller.hitPoof = controller.burstDeath = prefab;
         controller.monsterPositions = new[] { monster };
+        controller.onMove = new AudioClip { name = "Move" };
+        controller.onCollision = new AudioClip { name = "Collision" };
+        controller.onNo = new AudioClip { name = "No" };
         piece.AddComponent<ObjectPositionCheck>().playerLayerMask = 1 << PlayerLayer;
         piece.AddComponent<CharacterRotation>();
         return controller;

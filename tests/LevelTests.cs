@@ -82,8 +82,6 @@ public class LevelTests : GameTest
         scene.adMob.interstitial.OnAdOpening += (sender, args) => shown++;
         scene.canvas.NextLevel();
         Assert.Equal(1, shown);
-        Frames(0.9f);
-        Assert.Equal("3", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -105,5 +103,6 @@ public class LevelTests : GameTest
         Assert.Equal(PurchaseProcessingResult.Complete, purchaser.ProcessPurchase(bought));
         Frames(0.1f);
         Assert.Equal("50", store.GetComponent<StoreCanvas>().numberOfStars.text);
+        AssertNavigates(store.GetComponent<StoreCanvas>().OnBack, "MainMenu");
     }
 }

@@ -57,8 +57,8 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(Object obj, float t = 0f) =>
-            PlayerLoop.destroys.Add(((obj as Component)?.gameObject ?? (GameObject)obj, Time.time + t));
+        // Destroys a game object and its children at the end of the frame, or t seconds later.
+        public static void Destroy(Object obj, float t = 0f) => PlayerLoop.destroys.Add(((GameObject)obj, Time.time + t));
 
         public static T FindObjectOfType<T>() where T : Object =>
             PlayerLoop.ActiveObjects().SelectMany(o => o.components).OfType<T>().FirstOrDefault();

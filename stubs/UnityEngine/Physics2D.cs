@@ -87,11 +87,12 @@ namespace UnityEngine
 
         static void Message(Collider2D a, Collider2D b, string phase)
         {
+            bool trigger = a.isTrigger || b.isTrigger;
             foreach (var (self, other) in new[] { (a, b), (b, a) })
             {
                 if (self.destroyed || other.destroyed) continue;
-                object argument = a.isTrigger || b.isTrigger ? other : new Collision2D { collider = other };
-                self.gameObject.SendMessage((a.isTrigger || b.isTrigger ? "OnTrigger" : "OnCollision") + phase, argument);
+                object argument = trigger ? other : new Collision2D { collider = other };
+                self.gameObject.SendMessage((trigger ? "OnTrigger" : "OnCollision") + phase, argument);
             }
         }
 

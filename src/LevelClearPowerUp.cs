@@ -20,6 +20,13 @@ public class LevelClearPowerUp : MonoBehaviour {
 		InvokeRepeating("Spawn", interval, interval);
 	}
 
+	// Each activation is a new flight of 2.2 seconds.
+	void OnEnable()
+	{
+		timer = 0f;
+		stopInstantiating = false;
+	}
+
 	void Spawn()
 	{
         if (stopInstantiating == false)
@@ -34,7 +41,7 @@ public class LevelClearPowerUp : MonoBehaviour {
 		timer += Time.deltaTime;
 		if(timer >= 2.2f)
 		{
-			// Deactivating the object stops Update and InvokeRepeating.
+			// Deactivating the object stops Update but not InvokeRepeating, so Spawn is told to stop.
 			gameObject.SetActive(false);
 			stopInstantiating = true;
 		}

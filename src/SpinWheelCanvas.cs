@@ -121,6 +121,7 @@ public class SpinWheelCanvas : MonoBehaviour
             // Result may show an outcome for this spin.
             resultScript.canShowResult = true;
             spinWheelScript.startSpinning = true;
+            spinWheelScript.stop = false;
             PlayerPrefs.SetInt("Tickets", PlayerPrefs.GetInt("Tickets") - 1);
             lightBulb.SetActive(false);
             aS.clip = onClick;

@@ -31,6 +31,9 @@ public class ExtrasTests : GameTest
         return canvas;
     }
 
+    static GameObject[] Shown() =>
+        new[] { "+1", "-2", "+5", "-5", "+8", "Ticket", "Nothing" }.Select(GameObject.Find).Where(o => o != null).ToArray();
+
     [Fact]
     public void SpinWheelSellsATicketForThreeStarsSpinsItAndPaysOneResult()
     {
@@ -59,7 +62,7 @@ public class ExtrasTests : GameTest
             Assert.Equal("SpinWheel", Active);
             Frames(1);
 
-            GameObject[] shown = new[] { "+1", "-2", "+5", "-5", "+8", "Ticket", "Nothing" }.Select(GameObject.Find).Where(o => o != null).ToArray();
+            GameObject[] shown = Shown();
             Assert.Single(shown);
             lost = shown[0].name.StartsWith("-");
             int stars = shown[0].name == "Ticket" || shown[0].name == "Nothing" ? 1 : System.Math.Max(0, 1 + int.Parse(shown[0].name));
@@ -69,6 +72,16 @@ public class ExtrasTests : GameTest
             PlayerPrefs.SetInt("Tickets", 1);
         }
         Assert.True(lost);
+
+        // A click between frames: nothing is paid while the wheel turns, one result once it stops.
+        canvas.SpinTheWheel();
+        for (int i = 0; i < 1200 && wheel.startSpinning; i++)
+        {
+            PlayerLoop.Step(Time.fixedDeltaTime);
+            Assert.Empty(Shown());
+        }
+        Frames(1);
+        Assert.Single(Shown());
 
         AssertNavigates(canvas.BackSpinTheWheel, "ThemeSelection");
         canvas = Wheel();

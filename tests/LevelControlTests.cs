@@ -70,6 +70,8 @@ public class LevelControlTests : GameTest
         }
     }
 
+    static int Bombs() => GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "Prefab(Clone)");
+
     [Fact]
     public void LevelThreeGivesTwoPlanesOnceAndAPlaneDropsBombsForTwoSeconds()
     {
@@ -81,14 +83,26 @@ public class LevelControlTests : GameTest
         Assert.True(scene.plane.activeSelf);
         Frames(2.1f);
         Assert.True(scene.plane.activeSelf);
-        Assert.InRange(GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "Prefab(Clone)"), 9, 10);
+        Assert.InRange(Bombs(), 9, 10);
         Frames(0.2f);
         Assert.False(scene.plane.activeSelf);
 
+        // The second plane flies as long and drops its bombs at the same interval, not in a burst.
+        Frames(2.6f);
+        Assert.Equal(0, Bombs());
+        scene.canvas.PlanePowerUp();
+        Frames(0.3f);
+        Assert.InRange(Bombs(), 1, 2);
+        Frames(1.8f);
+        Assert.True(scene.plane.activeSelf);
+        Assert.InRange(Bombs(), 10, 11);
+        Frames(0.2f);
+        Assert.False(scene.plane.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("PlanePowerUp"));
+
         scene = LevelScene.Load("3");
         Frames(0.1f);
-        Assert.Equal(1, PlayerPrefs.GetInt("PlanePowerUp"));
-        PlayerPrefs.SetInt("PlanePowerUp", 0);
+        Assert.Equal(0, PlayerPrefs.GetInt("PlanePowerUp"));
         scene.canvas.CloseHelp();
         scene.canvas.PlanePowerUp();
         Assert.False(scene.plane.activeSelf);

@@ -87,7 +87,12 @@ namespace UnityEngine
 
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public void SetActive(bool value) => active = value;
+        public void SetActive(bool value)
+        {
+            bool wasActive = activeInHierarchy;
+            active = value;
+            if (!wasActive && activeInHierarchy) PlayerLoop.Enable(this);
+        }
 
         public bool CompareTag(string value) => tag == value;
 

@@ -45,6 +45,16 @@ namespace UnityEngine
             method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, arguments, null);
         }
 
+        // Sends OnEnable to the awoken scripts of an object that has just become active and of its
+        // active children; a script not yet awoken gets it after its Awake.
+        internal static void Enable(GameObject obj)
+        {
+            foreach (MonoBehaviour script in obj.components.OfType<MonoBehaviour>().ToList())
+                if (script.awoken && script.enabled) Send(script, "OnEnable");
+            foreach (Transform child in obj.transform.children.ToList())
+                if (child.gameObject.activeSelf) Enable(child.gameObject);
+        }
+
         // Advances one frame of the given length in seconds.
         public static void Step(float seconds)
         {
@@ -83,10 +93,11 @@ namespace UnityEngine
                     Resume(routine);
                 }
             }
+            // An invoke keeps its schedule while its object is inactive; only Destroy ends it.
             foreach (Invoke invoke in invokes.ToList())
             {
                 if (invoke.owner.destroyed) invokes.Remove(invoke);
-                else if (invoke.at <= Time.time && Live(invoke.owner))
+                else if (invoke.at <= Time.time)
                 {
                     invoke.at += invoke.rate;
                     Send(invoke.owner, invoke.method);

@@ -154,14 +154,14 @@ public class ButtonCanvas : MonoBehaviour {
 			if(winTimer >= 1.5f)
 			{
 				ShowWinPanel();
-				// Stopping the star timer freezes timeCounterForStars, which CollectibleManager
-				// reads for the star count.
+				// timeCounterForStars stopped at the win; clearing TimerForStars ends
+				// CollectibleManager's star count.
 				TimerForStars = false;
 				winTimer = 0;
 			}
 		}
 
-		if(TimerForStars == true)
+		if(TimerForStars == true && win == false)
 		{
 			timeCounterForStars += Time.deltaTime;
 			// The bar empties over 60 seconds: after 30 seconds fillAmount has dropped by 0.5.
@@ -193,10 +193,12 @@ public class ButtonCanvas : MonoBehaviour {
             PlayerPrefs.SetInt("PlanePowerUp", PlayerPrefs.GetInt("PlanePowerUp") + 1);
 			
         }
+#if UNITY_EDITOR
 		if(Input.GetKey(KeyCode.A))
 		{
 			PlayerPrefs.DeleteAll();
 		}
+#endif
 
         //Spin store button Disabling check
 		CheckSpinStoreButton();
@@ -400,18 +402,15 @@ public class ButtonCanvas : MonoBehaviour {
 		
 		if(starCheck >= starsForTicket + PlayerPrefs.GetInt("StarsForTicket"))
 		{
-			// The saved threshold is added into the field and stored back, so the next award needs
-			// the total to reach the new sum.
-			starsForTicket += PlayerPrefs.GetInt("StarsForTicket");
-			PlayerPrefs.SetInt("StarsForTicket", starsForTicket);
+			// Each award raises the saved offset by the field, so a ticket comes every 15 stars.
+			PlayerPrefs.SetInt("StarsForTicket", PlayerPrefs.GetInt("StarsForTicket") + starsForTicket);
 			AddTickets(1);
 		}
 
 		if(starCheck >= starsForLoot + PlayerPrefs.GetInt("StarsForLoot"))
 		{
 			lootBoxPanel.SetActive(true);
-			starsForLoot += PlayerPrefs.GetInt("StarsForLoot");
-			PlayerPrefs.SetInt("StarsForLoot", starsForLoot);
+			PlayerPrefs.SetInt("StarsForLoot", PlayerPrefs.GetInt("StarsForLoot") + starsForLoot);
 		}
 	}
 

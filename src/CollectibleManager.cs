@@ -46,10 +46,12 @@ public class CollectibleManager : MonoBehaviour {
 		StarsGained();
 		TextUpdate();
 
+#if UNITY_EDITOR
 		if(Input.GetKey(KeyCode.D))
 		{
 			PlayerPrefs.DeleteAll();
 		}
+#endif
 		
 	}
 

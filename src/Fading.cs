@@ -19,7 +19,9 @@ public class Fading : MonoBehaviour {
 
 		// Unscaled time keeps the fade running while timeScale is 0. At speed 0.8 a full fade
 		// takes 1.25 seconds.
-		alpha += fadeDir * fadeSpeed * Time.unscaledDeltaTime;  //fade in color alpha of the black image texture
+		// Only the repaint event advances alpha, once per frame.
+		if (Event.current.type == EventType.Repaint)
+			alpha += fadeDir * fadeSpeed * Time.unscaledDeltaTime;  //fade in color alpha of the black image texture
 		alpha = Mathf.Clamp01(alpha);
 
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);    //setting the transparency of the "fadeOutTexture";

@@ -66,10 +66,12 @@ public class LevelSelectionCanvas : MonoBehaviour {
 
 
 		//cheats for removing everything
+#if UNITY_EDITOR
 		if(Input.GetKey(KeyCode.D))
 		{
 			PlayerPrefs.DeleteAll();
 		}
+#endif
 
 	}
 

@@ -448,7 +448,7 @@ public class PlayerController : MonoBehaviour
                 outRight = false;
                 outLeft = false;
                 outUp = false;
-                outDown = true;
+                outDown = false;
             }
             transform.GetComponent<SpriteRenderer>().sortingOrder = 60;
             Destroy(gameObject, 1.5f);

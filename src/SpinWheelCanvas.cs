@@ -92,11 +92,14 @@ public class SpinWheelCanvas : MonoBehaviour
             ticketBuy.interactable = true;
         }
 
-        // Pressing A erases every saved value, including stars, tickets, volume and the help flag.
+#if UNITY_EDITOR
+        // In the editor, pressing A erases every saved value, including stars, tickets, volume and
+        // the help flag.
         if(Input.GetKeyDown(KeyCode.A))
         {
             PlayerPrefs.DeleteAll();
         }
+#endif
     }
 
     /// <summary>

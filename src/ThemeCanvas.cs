@@ -49,7 +49,9 @@ public class ThemeCanvas : MonoBehaviour {
             else themes[i].localScale = Vector3.Lerp(themes[i].localScale, new Vector3(1, 1, 1), 0.2f);
         }
 
+#if UNITY_EDITOR
         if (Input.GetKey(KeyCode.A)) PlayerPrefs.DeleteAll();
+#endif
 
 
 
@@ -65,7 +67,7 @@ public class ThemeCanvas : MonoBehaviour {
                 }
                 if (store) {
                     SceneManager.LoadScene("Store");
-                    spinStore = false;
+                    store = false;
                 }
 				if (back){
 					SceneManager.LoadScene("MainMenu");
@@ -76,8 +78,10 @@ public class ThemeCanvas : MonoBehaviour {
         }
 
         if (Input.GetKey(KeyCode.A)) PlayerPrefs.SetInt("TotalStars", PlayerPrefs.GetInt("TotalStars") + 10);
+#if UNITY_EDITOR
         if (Input.GetKey(KeyCode.S)) PlayerPrefs.SetInt("TotalStars", 0);
         if (Input.GetKey(KeyCode.D)) PlayerPrefs.DeleteAll();
+#endif
     }
 
     /// <summary>

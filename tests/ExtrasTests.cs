@@ -45,6 +45,7 @@ public class ExtrasTests : GameTest
         canvas.BuyTicket();
         canvas.BuyTicket();
         Frames(0.1f);
+        Key(KeyCode.A);
         Assert.Equal(("1", "1"), (canvas.starText.text, canvas.ticketText.text));
         Assert.False(canvas.ticketBuy.interactable);
 

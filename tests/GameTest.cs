@@ -19,6 +19,14 @@ public abstract class GameTest
 
     protected static void Frames(float seconds) => PlayerLoop.Run(seconds);
 
+    // A key of a keyboard pressed for one frame.
+    protected static void Key(KeyCode key)
+    {
+        Input.Press(key);
+        PlayerLoop.Step(1 / 60f);
+        Input.Release(key);
+    }
+
     protected static string Active => SceneManager.GetActiveScene().name;
 
     // Unity's event system: a click runs its handler in the Update of the frame it lands in.

@@ -6,24 +6,26 @@ using Xunit;
 public class LevelControlTests : GameTest
 {
     [Theory]
-    [InlineData(19.5f, 1, 3, 2)]
-    [InlineData(39.5f, 0, 2, 2)]
-    [InlineData(59.5f, 0, 1, 1)]
-    [InlineData(60.5f, 0, 0, 0)]
-    [InlineData(39.5f, 3, 3, 0)]
-    public void StarsByTimeKeepTheBestAndAddOnlyTheImprovement(float seconds, int best, int kept, int added)
+    [InlineData(19.5f, 3, 1, 3, 2)]
+    [InlineData(39.5f, 2, 0, 2, 2)]
+    [InlineData(59.5f, 1, 0, 1, 1)]
+    [InlineData(60.5f, 0, 0, 0, 0)]
+    [InlineData(39.5f, 2, 3, 3, 0)]
+    public void StarsByTimeKeepTheBestAndAddOnlyTheImprovement(float seconds, int shown, int best, int kept, int added)
     {
         PlayerPrefs.SetInt("2stars", best);
         PlayerPrefs.SetInt("TotalStars", 10);
         LevelScene scene = LevelScene.Load("2");
         Frames(0.1f);
-        // The level is won once one piece is gone, with the star timer at the given time.
+        // The level is won once one piece is gone, with the star timer at the given time; the stars
+        // shown count that time, not the wait for the panel.
         scene.canvas.timeCounterForStars = seconds;
         Object.Destroy(scene.pieces[1].gameObject);
         Frames(2);
 
         Assert.True(scene.canvas.winPanel.activeSelf);
         Assert.False(scene.canvas.TimerForStars);
+        Assert.Equal(shown, scene.stars.Count(s => s.triggers.Contains("StarWin")));
         Assert.Equal(kept, PlayerPrefs.GetInt("2stars"));
         Assert.Equal(10 + added, PlayerPrefs.GetInt("TotalStars"));
         Assert.Equal(added, PlayerPrefs.GetInt("TotalStarsTheme1"));

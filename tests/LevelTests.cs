@@ -22,6 +22,11 @@ public class LevelTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("2Complete"));
         Assert.Equal(3, PlayerPrefs.GetInt("TotalStarsTheme1"));
         Assert.Equal(3, PlayerPrefs.GetInt("TotalStars"));
+
+        // The keys of a keyboard erase no save.
+        Key(KeyCode.A);
+        Key(KeyCode.D);
+        Assert.Equal(3, PlayerPrefs.GetInt("TotalStars"));
     }
 
     [Fact]

@@ -87,6 +87,12 @@ public class MenuTests : GameTest
         Assert.Equal("12/ 36", themes.themes[0].GetComponentInChildren<Text>().text);
         Assert.True(Unlocked(themes.themes[1]));
         Assert.False(Unlocked(themes.themes[2]));
+        // The keys of a keyboard erase no save.
+        foreach (KeyCode key in new[] { KeyCode.A, KeyCode.S, KeyCode.D })
+        {
+            Key(key);
+            Assert.True(PlayerPrefs.GetInt("TotalStars") >= 64 && PlayerPrefs.GetInt("TotalStarsTheme1") == 12);
+        }
 
         PlayerPrefs.SetInt("TotalStars", 0);
         themes = Themes();
@@ -137,6 +143,8 @@ public class MenuTests : GameTest
         stars.gameObject.AddComponent<Image>();
         (stars.levelName, stars.noStar, stars.oneStar, stars.twoStar, stars.threeStar) = ("3", sprites[1], sprites[2], sprites[3], sprites[4]);
         Frames(0.1f);
+        Key(KeyCode.D);
+        Assert.Equal(2, PlayerPrefs.GetInt("5stars"));
 
         Assert.True(open.GetComponent<Button>().interactable && open.GetComponentInChildren<Text>().enabled);
         Assert.Equal("TwoStar", open.GetComponent<Image>().sprite.name);

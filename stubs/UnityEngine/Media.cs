@@ -80,6 +80,15 @@ namespace UnityEngine
         }
     }
 
+    public enum EventType { Layout, Repaint }
+
+    // The event OnGUI runs for; the player loop sends a layout and a repaint each frame.
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type;
+    }
+
     public static class GUI
     {
         public static Color color = new Color(1, 1, 1, 1);

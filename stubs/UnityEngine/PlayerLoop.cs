@@ -103,7 +103,11 @@ namespace UnityEngine
                     Send(invoke.owner, invoke.method);
                 }
             }
-            SendAll("OnGUI");
+            foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current.type = type;
+                SendAll("OnGUI");
+            }
             foreach (var due in destroys.Where(d => d.at <= Time.time).ToList())
             {
                 destroys.Remove(due);

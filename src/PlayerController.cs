@@ -460,8 +460,8 @@ public class PlayerController : MonoBehaviour
     {
         if (teleport)
         {
-            Teleport out_teleportObj = teleportObj.GetComponent<Teleport>();
-            if (out_teleportObj.exitRight)
+            Teleport teleportScript = teleportObj.GetComponent<Teleport>();
+            if (teleportScript.exitRight)
             {
                 rb.AddForce(Vector3.right * speed * 30);
                 right = true;
@@ -469,7 +469,7 @@ public class PlayerController : MonoBehaviour
                 up = false;
                 down = false;
             }
-            if (out_teleportObj.exitLeft)
+            if (teleportScript.exitLeft)
             {
                 rb.AddForce(-Vector3.right * speed * 30);
                 right = false;
@@ -477,7 +477,7 @@ public class PlayerController : MonoBehaviour
                 up = false;
                 down = false;
             }
-            if (out_teleportObj.exitUp)
+            if (teleportScript.exitUp)
             {
                 rb.AddForce(Vector3.up * speed * 30);
                 right = false;
@@ -485,7 +485,7 @@ public class PlayerController : MonoBehaviour
                 up = true;
                 down = false;
             }
-            if (out_teleportObj.exitDown)
+            if (teleportScript.exitDown)
             {
                 rb.AddForce(-Vector3.up * speed * 30);
                 right = false;

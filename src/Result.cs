@@ -16,7 +16,7 @@ public class Result : MonoBehaviour
     public GameObject bulbLight;
 
     float timer = 0;
-    float timer2 = 0;
+    float soundTimer = 0;
     bool good = false;
     bool bad = false;
 
@@ -47,7 +47,7 @@ public class Result : MonoBehaviour
         if (spinWheel.stop)
         {
             timer += Time.deltaTime;
-            timer2 += Time.deltaTime;
+            soundTimer += Time.deltaTime;
             if (timer >= 5.5f)
             {
                 oneStar.SetActive(false);
@@ -61,7 +61,7 @@ public class Result : MonoBehaviour
                 minus5Stars.SetActive(false);
                 timer = 0f;
             }
-            if (timer2 >= 0.9f)
+            if (soundTimer >= 0.9f)
             {
                 if (good)
                 {
@@ -75,13 +75,13 @@ public class Result : MonoBehaviour
                     aS.Play();
                     bad = false;
                 }
-                timer2 = 0;
+                soundTimer = 0;
             }
         }
         else
         {
             timer = 0;
-            timer2 = 0;
+            soundTimer = 0;
         }
 
     }

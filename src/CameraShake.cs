@@ -18,7 +18,7 @@ public class CameraShake : MonoBehaviour
     {
         if (camTransform == null)
         {
-            camTransform = Camera.main.GetComponent(typeof(Transform)) as Transform;
+            camTransform = Camera.main.GetComponent<Transform>();
         }
     }
  

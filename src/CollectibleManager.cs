@@ -37,8 +37,6 @@ public class CollectibleManager : MonoBehaviour {
 	void Start () {
         aS = GetComponent<AudioSource>();
         buttonCanvas = GetComponent<ButtonCanvas>();
-
-        int starCondition = PlayerPrefs.GetInt(SceneManager.GetActiveScene().name + "stars");
 	}
 	
 	// Update is called once per frame
@@ -121,7 +119,7 @@ public class CollectibleManager : MonoBehaviour {
 		{
 			
 			stars[1].SetTrigger("StarWin");
-			GameObject star2 = Instantiate(particles, stars[1].transform.position, Quaternion.identity) as GameObject;
+			GameObject star2 = Instantiate(particles, stars[1].transform.position, Quaternion.identity);
 			Destroy(star2, 1f);
             aS.clip = onOneStar;
             aS.volume = 0.5f;
@@ -131,11 +129,11 @@ public class CollectibleManager : MonoBehaviour {
 		if(starsCollected == 2)
 		{
 			stars[0].SetTrigger("StarWin");
-			GameObject star1 = Instantiate(particles, stars[0].transform.position, Quaternion.identity) as GameObject;
+			GameObject star1 = Instantiate(particles, stars[0].transform.position, Quaternion.identity);
 			Destroy(star1, 1f);
 
 			stars[2].SetTrigger("StarWin");
-			GameObject star3 = Instantiate(particles, stars[2].transform.position, Quaternion.identity) as GameObject;
+			GameObject star3 = Instantiate(particles, stars[2].transform.position, Quaternion.identity);
 			Destroy(star3, 1f);
             aS.clip = onTwoStar;
             aS.volume = 0.5f;
@@ -145,16 +143,16 @@ public class CollectibleManager : MonoBehaviour {
 		if(starsCollected == 3)
 		{
 			stars[0].SetTrigger("StarWin");
-			GameObject star1 = Instantiate(particles, stars[0].transform.position, Quaternion.identity) as GameObject;
+			GameObject star1 = Instantiate(particles, stars[0].transform.position, Quaternion.identity);
 			Destroy(star1, 1f);
 
 
 			stars[1].SetTrigger("StarWin");
-			GameObject star2 = Instantiate(particles, stars[1].transform.position, Quaternion.identity) as GameObject;
+			GameObject star2 = Instantiate(particles, stars[1].transform.position, Quaternion.identity);
 			Destroy(star2, 1f);
 
 			stars[2].SetTrigger("StarWin");
-			GameObject star3 = Instantiate(particles, stars[2].transform.position, Quaternion.identity) as GameObject;
+			GameObject star3 = Instantiate(particles, stars[2].transform.position, Quaternion.identity);
 			Destroy(star3, 1f);
             aS.clip = onThreeStar;
             aS.volume = 0.5f;

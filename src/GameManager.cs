@@ -41,7 +41,7 @@ public class GameManager : MonoBehaviour {
 			if(numberOfPlayer.Length <= 1)
 			{
 				buttonCanvas.win = true;
-				GameObject fireworksClone = Instantiate(fireworks);
+				Instantiate(fireworks);
 				checkOnce = true;
 
 			}

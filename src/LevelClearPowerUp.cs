@@ -31,7 +31,7 @@ public class LevelClearPowerUp : MonoBehaviour {
 	{
         if (stopInstantiating == false)
         {
-            GameObject newBomb = Instantiate(bombs[Random.Range(0, bombs.Length)], spawnPoint.position, spawnPoint.rotation) as GameObject;
+            GameObject newBomb = Instantiate(bombs[Random.Range(0, bombs.Length)], spawnPoint.position, spawnPoint.rotation);
             Destroy(newBomb, 2.5f);
         }
 	}

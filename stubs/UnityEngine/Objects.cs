@@ -105,8 +105,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-
         // Depth first: this object, then each child in order.
         public T GetComponentInChildren<T>()
         {
@@ -155,8 +153,6 @@ namespace UnityEngine
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
 
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 
